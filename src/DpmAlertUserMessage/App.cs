@@ -15,7 +15,16 @@ namespace DpmAlertUserMessage
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            Environment.Exit(0);
+            int iLoop;
+            App.m_aiArgs = new int[e.Args.Length];
+            for (iLoop = 0; iLoop < e.Args.Length; iLoop++)
+            {
+                if (!int.TryParse(e.Args[iLoop], NumberStyles.Integer, CultureInfo.InvariantCulture, out App.m_aiArgs[iLoop]))
+                {
+                    Environment.Exit(0);
+                }
+            }
+            LoadLanguaue();
         }
 
         private void LoadLanguaue()
