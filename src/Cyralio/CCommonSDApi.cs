@@ -13,6 +13,7 @@ namespace Cyralio
             string ModuleName = "[" + ExecutingModule.Name + "]";
             szInput = string.Format(szInput, args);
             ModuleName += szInput;
+            Debug.WriteLine(ModuleName);
         }
 
         /// <summary>

@@ -65,5 +65,13 @@ namespace DpmAlertUserMessage.Tests
             Assert.Throws<FormatException>(() => CCommonSDApi.WriteToLog(szLogFile, "code {0", 3));
             Assert.False(File.Exists(szLogFile));
         }
+
+        [Fact]
+        public void WriteDebugString_ReachesTraceListeners()
+        {
+            string szOutput = CaptureTrace(() => CCommonSDApi.WriteDebugString("debug {0}", 7));
+
+            Assert.Contains(s_szModuleName + "debug 7", szOutput);
+        }
     }
 }
