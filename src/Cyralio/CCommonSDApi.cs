@@ -53,9 +53,11 @@ namespace Cyralio
             DateTime dateTime = DateTime.Now;
             try
             {
-                StreamWriter sw = new StreamWriter(logFile, true);
-                sw.WriteLine("[{0:00}:{1:00}:{2:00}]{3}", dateTime.Hour, dateTime.Minute, dateTime.Second, szInput);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(logFile, true))
+                {
+                    sw.WriteLine("[{0:00}:{1:00}:{2:00}]{3}", dateTime.Hour, dateTime.Minute, dateTime.Second, szInput);
+                    sw.Close();
+                }
             }
             catch
             {
