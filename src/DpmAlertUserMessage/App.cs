@@ -24,10 +24,10 @@ namespace DpmAlertUserMessage
                     Environment.Exit(0);
                 }
             }
-            LoadLanguaue();
+            LoadLanguage();
         }
 
-        private void LoadLanguaue()
+        private void LoadLanguage()
         {
             ResourceDictionary UItext = null;
 
