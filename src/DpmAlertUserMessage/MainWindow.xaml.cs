@@ -48,8 +48,7 @@ namespace DpmAlertUserMessage
                 int iLowValue = App.m_aiArgs[5];
                 int iHighValue = App.m_aiArgs[6];
 
-                // These bounds are the same as IMIN_ADAPTER_EVENTCODE and IMAX_ADAPTER_EVENTCODE.
-                if ((iSpecificType >=1) && (iSpecificType <=5))
+                if ((iSpecificType >= IMIN_ADAPTER_EVENTCODE) && (iSpecificType <= IMAX_ADAPTER_EVENTCODE))
                 {
                     ProcessErrorMsg_PowerAdapter(iSpecificType, iGenericType, iLowValue, iHighValue);
                 }
