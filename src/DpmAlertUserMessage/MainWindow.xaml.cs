@@ -140,9 +140,9 @@ namespace DpmAlertUserMessage
                 if (iHighValue > 0)
                 {
                     //format - %4x        (HighByte LowByte)
-                    int iWattage = (iHighValue >> 8);
+                    int iCapacity = (iHighValue >> 8);
                     string szTmpResource = (string)Application.Current.FindResource("IDS_CORRECT_BATT_CAPACITY");
-                    szMyResource += (" " + (szTmpResource.Replace("%d", iWattage.ToString())));
+                    szMyResource += (" " + (szTmpResource.Replace("%d", iCapacity.ToString())));
                 }
                 else
                 {
